@@ -1,0 +1,239 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Moves the hero, picks stage transitions at screen edges and rebuilds the scenery for each stage.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{
+    //キャラの名前から取ってくるためにGameObject型を使う。
+    private GameObject player;
+    private GameObject obje;
+    private GameObject obje1;
+    private GameObject obje2;
+    private GameObject obje3;
+    private GameObject homeobject;
+    private GameObject postar;
+    private GameObject posutar;
+
+    //プレハブ
+    public GameObject[] ExitPrefud;
+    //土地プレハブ
+    public GameObject[] posutarPrefud;
+    public GameObject hsPrefud;
+    public GameObject BGPrefud;
+
+    private float moveSpeed = 5.0f;     //移動速度
+
+    private int count;
+    private Animator animator;
+    private int dice;
+
+    // Use this for initialization
+    void Start()
+    {
+        player = GameObject.Find("TOKO");
+        postar = GameObject.Find("POSUTAR");
+        Application.targetFrameRate = 60;
+        animator = GetComponent<Animator>();
+        
+    }
+    /// <summary>
+    /// Clears the previous scenery, then builds a new one for the given dice value; value 1 adds
+    /// nothing.
+    /// </summary>
+    void ihen(int dice)
+    {
+        Vector2 parameters = player.transform.position;
+
+        // Only one scenery kind is live at a time, so removing the flipped land or the three props
+        // is enough.
+        if(posutar)
+        {
+            Destroy(posutar);
+        }
+         else if (obje1)
+         {
+            Destroy(obje1);
+            Destroy(obje2);
+            Destroy(obje3);
+        }
+        // Range(0, 7) yields 0 to 6, so posutarPrefud must hold at least seven entries.
+        int random = Random.Range(0, 7);
+        Vector2 transforj = posutarPrefud[random].transform.position;
+        Vector2 localscal = posutarPrefud[random].transform.localScale;
+
+        if (dice == 1)
+        {
+            
+            
+        }
+        else if (dice == 2)
+        {
+            posutar = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
+            // Negating x mirrors the land horizontally; dice 3 below negates y to flip it upside
+            // down.
+            posutar.transform.localScale = new Vector2(-localscal.x, localscal.y);
+
+        }
+        else if (dice == 3)
+        {
+            posutar = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
+            posutar.transform.localScale = new Vector2(localscal.x, -localscal.y);
+
+        }
+        else if (dice == 4)
+        {
+            obje1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
+            obje2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
+            obje3 = Instantiate(hsPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
+        }
+        else if (dice == 5)
+        {
+            obje1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
+            obje2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
+            obje3 = Instantiate(BGPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
+        }
+        else if (dice == 6)
+        {
+            // Callers pass 1 to 5 only, so this branch is never reached from Update.
+            transform.localScale = new Vector3(-parameters.x, -parameters.y, 0);
+        }
+    }
+    
+    // Update is called once per frame
+    void Update()
+    {
+        float LR = 0.0f;
+        float X = Input.GetAxis("Horizontal");
+
+       
+            // Space with an arrow runs at 15 instead of 5; run checks come first so they win over
+            // plain walking.
+            if (Input.GetKey(KeyCode.RightArrow) && Input.GetKey(KeyCode.Space))
+            {
+            animator.SetBool("walkTrigger", true);
+            LR = 6.0f;
+                if (LR != 0.0f)
+                {
+                    moveSpeed = 15.0f;
+                    // Scale x of 6 or -6 faces the sprite right or left without changing its size.
+                    transform.localScale = new Vector2(LR, 6.0f);
+                    Vector3 o = new Vector3(X, 0, 0);
+                    // Distance comes from the Horizontal axis, not the key, so it ramps with axis
+                    // smoothing.
+                    transform.position += o * moveSpeed * Time.deltaTime;
+                }
+            }
+            else if (Input.GetKey(KeyCode.LeftArrow) && Input.GetKey(KeyCode.Space))
+            {
+                moveSpeed = 15.0f;
+            animator.SetBool("walkTrigger", true);
+            LR = -6.0f;
+                if (LR != 0.0f)
+                {
+                    transform.localScale = new Vector2(LR, 6.0f);
+                    Vector3 p = new Vector3(X, 0, 0);
+                    transform.position += p * moveSpeed * Time.deltaTime;
+                }
+            }
+            else if (Input.GetKey(KeyCode.RightArrow))
+            {
+                moveSpeed = 5.0f;
+            animator.SetBool("walkTrigger", true);
+            LR = 6.0f;
+                if (LR != 0.0f)
+                {
+                    transform.localScale = new Vector2(LR,6.0f);
+                    Vector3 p = new Vector3(X, 0 , 0);
+                    transform.position += p * moveSpeed * Time.deltaTime;
+                }
+            }
+            else if (Input.GetKey(KeyCode.LeftArrow))
+            {
+                moveSpeed = 5.0f;
+            animator.SetBool("walkTrigger", true);
+            LR =  -6.0f;
+                if (LR != 0.0f)
+                {
+                    transform.localScale = new Vector2( LR, 6.0f);
+                    Vector3 o = new Vector3(X, 0, 0);
+                    transform.position += o * moveSpeed * Time.deltaTime;
+                }
+            }
+            else
+            {
+                moveSpeed = 5.0f;
+            animator.SetBool("walkTrigger", false);
+            }
+            // Animation plays at 5/8 speed when walking and 15/8 when running.
+            animator.speed = moveSpeed / 8.0f;
+        
+
+        // Range(0, 6) gives 0 to 5, so dice < 2 is a one in three chance to advance.
+        dice = Random.Range(0, 6);
+        Vector2 paramete = player.transform.position;
+        
+        // The first crossing from stage 0 always advances, so ExitPrefud needs indices up to 9.
+        if (paramete.x >= 70 && count < 1)
+        {
+            transform.position = new Vector3(-10,0.3f,0);
+            if (obje)
+            {
+                Destroy(obje);
+            }
+            count++;
+            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            int set = Random.Range(1, 6);
+            ihen(set);
+        }
+        else if (paramete.x >= 70 && count < 9 && dice < 2)
+        {
+            transform.position = new Vector3(-10, 0.3f, 0);
+            if (obje)
+            {
+                Destroy(obje);
+            }
+            count++;
+            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            int set = Random.Range(1, 6);
+            ihen(set);
+        }
+        else if (paramete.x >= 70 && count < 9 && dice >= 2)
+        {
+            transform.position = new Vector3(-10, 0.3f, 0);
+            if (obje)
+            {
+                Destroy(obje);
+            }
+            // Resets the stage counter to zero.
+            count -= count;
+            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            // Range(1, 5) excludes 5, so a reset never spawns the BG prefab.
+            int set = Random.Range(1, 5);
+            ihen(set);
+        }
+        else if (paramete.x <= -29 && count < 9 && dice >= 2)
+        {
+            transform.position = new Vector3(-10, 0.3f, 0);
+            if (obje)
+            {
+                Destroy(obje);
+            }
+            count++;
+            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            int set = Random.Range(1, 6);
+            ihen(set);
+        }
+        else if (paramete.x <= -35)
+        {
+            transform.position = new Vector3(164, 0.3f, 0);
+        }
+        else if (paramete.x >= 152 && paramete.x <= 156)
+        {
+            // Goal band; standing between x 152 and 156 opens the clear screen.
+            SceneManager.LoadScene("ClearScene");
+        }
+        
+    }
+}

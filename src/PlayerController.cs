@@ -8,13 +8,13 @@ public class PlayerController : MonoBehaviour
 {
     //キャラの名前から取ってくるためにGameObject型を使う。
     private GameObject player;
-    private GameObject obje;
-    private GameObject obje1;
-    private GameObject obje2;
-    private GameObject obje3;
+    private GameObject exitSign;
+    private GameObject prop1;
+    private GameObject prop2;
+    private GameObject prop3;
     private GameObject homeobject;
-    private GameObject postar;
-    private GameObject posutar;
+    private GameObject scenePoster;
+    private GameObject poster;
 
     //プレハブ
     public GameObject[] ExitPrefud;
@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("TOKO");
-        postar = GameObject.Find("POSUTAR");
+        scenePoster = GameObject.Find("POSUTAR");
         Application.targetFrameRate = 60;
         animator = GetComponent<Animator>();
         
@@ -48,15 +48,15 @@ public class PlayerController : MonoBehaviour
 
         // Only one scenery kind is live at a time, so removing the flipped land or the three props
         // is enough.
-        if(posutar)
+        if(poster)
         {
-            Destroy(posutar);
+            Destroy(poster);
         }
-         else if (obje1)
+         else if (prop1)
          {
-            Destroy(obje1);
-            Destroy(obje2);
-            Destroy(obje3);
+            Destroy(prop1);
+            Destroy(prop2);
+            Destroy(prop3);
         }
         // Range(0, 7) yields 0 to 6, so posutarPrefud must hold at least seven entries.
         int random = Random.Range(0, 7);
@@ -70,29 +70,29 @@ public class PlayerController : MonoBehaviour
         }
         else if (dice == 2)
         {
-            posutar = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
+            poster = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
             // Negating x mirrors the land horizontally; dice 3 below negates y to flip it upside
             // down.
-            posutar.transform.localScale = new Vector2(-localscal.x, localscal.y);
+            poster.transform.localScale = new Vector2(-localscal.x, localscal.y);
 
         }
         else if (dice == 3)
         {
-            posutar = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
-            posutar.transform.localScale = new Vector2(localscal.x, -localscal.y);
+            poster = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
+            poster.transform.localScale = new Vector2(localscal.x, -localscal.y);
 
         }
         else if (dice == 4)
         {
-            obje1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
-            obje2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
-            obje3 = Instantiate(hsPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
+            prop1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
+            prop2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
+            prop3 = Instantiate(hsPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
         }
         else if (dice == 5)
         {
-            obje1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
-            obje2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
-            obje3 = Instantiate(BGPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
+            prop1 = Instantiate(hsPrefud, new Vector3(20, 1.9f, 0), Quaternion.identity);
+            prop2 = Instantiate(hsPrefud, new Vector3(40, 1.9f, 0), Quaternion.identity);
+            prop3 = Instantiate(BGPrefud, new Vector3(60, 1.9f, 0), Quaternion.identity);
         }
         else if (dice == 6)
         {
@@ -178,37 +178,37 @@ public class PlayerController : MonoBehaviour
         if (paramete.x >= 70 && count < 1)
         {
             transform.position = new Vector3(-10,0.3f,0);
-            if (obje)
+            if (exitSign)
             {
-                Destroy(obje);
+                Destroy(exitSign);
             }
             count++;
-            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
             ihen(set);
         }
         else if (paramete.x >= 70 && count < 9 && dice < 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
-            if (obje)
+            if (exitSign)
             {
-                Destroy(obje);
+                Destroy(exitSign);
             }
             count++;
-            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
             ihen(set);
         }
         else if (paramete.x >= 70 && count < 9 && dice >= 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
-            if (obje)
+            if (exitSign)
             {
-                Destroy(obje);
+                Destroy(exitSign);
             }
             // Resets the stage counter to zero.
             count -= count;
-            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             // Range(1, 5) excludes 5, so a reset never spawns the BG prefab.
             int set = Random.Range(1, 5);
             ihen(set);
@@ -216,12 +216,12 @@ public class PlayerController : MonoBehaviour
         else if (paramete.x <= -29 && count < 9 && dice >= 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
-            if (obje)
+            if (exitSign)
             {
-                Destroy(obje);
+                Destroy(exitSign);
             }
             count++;
-            obje = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
+            exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
             ihen(set);
         }

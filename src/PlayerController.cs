@@ -42,9 +42,9 @@ public class PlayerController : MonoBehaviour
     /// Clears the previous scenery, then builds a new one for the given dice value; value 1 adds
     /// nothing.
     /// </summary>
-    void ihen(int dice)
+    void SpawnAnomaly(int dice)
     {
-        Vector2 parameters = player.transform.position;
+        Vector2 playerPosition = player.transform.position;
 
         // Only one scenery kind is live at a time, so removing the flipped land or the three props
         // is enough.
@@ -60,8 +60,8 @@ public class PlayerController : MonoBehaviour
         }
         // Range(0, 7) yields 0 to 6, so posutarPrefud must hold at least seven entries.
         int random = Random.Range(0, 7);
-        Vector2 transforj = posutarPrefud[random].transform.position;
-        Vector2 localscal = posutarPrefud[random].transform.localScale;
+        Vector2 posterPosition = posutarPrefud[random].transform.position;
+        Vector2 posterScale = posutarPrefud[random].transform.localScale;
 
         if (dice == 1)
         {
@@ -70,16 +70,16 @@ public class PlayerController : MonoBehaviour
         }
         else if (dice == 2)
         {
-            poster = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
+            poster = Instantiate(posutarPrefud[random], new Vector3(posterPosition.x, posterPosition.y, 0), Quaternion.identity);
             // Negating x mirrors the land horizontally; dice 3 below negates y to flip it upside
             // down.
-            poster.transform.localScale = new Vector2(-localscal.x, localscal.y);
+            poster.transform.localScale = new Vector2(-posterScale.x, posterScale.y);
 
         }
         else if (dice == 3)
         {
-            poster = Instantiate(posutarPrefud[random], new Vector3(transforj.x, transforj.y, 0), Quaternion.identity);
-            poster.transform.localScale = new Vector2(localscal.x, -localscal.y);
+            poster = Instantiate(posutarPrefud[random], new Vector3(posterPosition.x, posterPosition.y, 0), Quaternion.identity);
+            poster.transform.localScale = new Vector2(posterScale.x, -posterScale.y);
 
         }
         else if (dice == 4)
@@ -97,7 +97,7 @@ public class PlayerController : MonoBehaviour
         else if (dice == 6)
         {
             // Callers pass 1 to 5 only, so this branch is never reached from Update.
-            transform.localScale = new Vector3(-parameters.x, -parameters.y, 0);
+            transform.localScale = new Vector3(-playerPosition.x, -playerPosition.y, 0);
         }
     }
     
@@ -172,10 +172,10 @@ public class PlayerController : MonoBehaviour
 
         // Range(0, 6) gives 0 to 5, so dice < 2 is a one in three chance to advance.
         dice = Random.Range(0, 6);
-        Vector2 paramete = player.transform.position;
+        Vector2 playerPosition = player.transform.position;
         
         // The first crossing from stage 0 always advances, so ExitPrefud needs indices up to 9.
-        if (paramete.x >= 70 && count < 1)
+        if (playerPosition.x >= 70 && count < 1)
         {
             transform.position = new Vector3(-10,0.3f,0);
             if (exitSign)
@@ -185,9 +185,9 @@ public class PlayerController : MonoBehaviour
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
-            ihen(set);
+            SpawnAnomaly(set);
         }
-        else if (paramete.x >= 70 && count < 9 && dice < 2)
+        else if (playerPosition.x >= 70 && count < 9 && dice < 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
             if (exitSign)
@@ -197,9 +197,9 @@ public class PlayerController : MonoBehaviour
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
-            ihen(set);
+            SpawnAnomaly(set);
         }
-        else if (paramete.x >= 70 && count < 9 && dice >= 2)
+        else if (playerPosition.x >= 70 && count < 9 && dice >= 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
             if (exitSign)
@@ -211,9 +211,9 @@ public class PlayerController : MonoBehaviour
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             // Range(1, 5) excludes 5, so a reset never spawns the BG prefab.
             int set = Random.Range(1, 5);
-            ihen(set);
+            SpawnAnomaly(set);
         }
-        else if (paramete.x <= -29 && count < 9 && dice >= 2)
+        else if (playerPosition.x <= -29 && count < 9 && dice >= 2)
         {
             transform.position = new Vector3(-10, 0.3f, 0);
             if (exitSign)
@@ -223,13 +223,13 @@ public class PlayerController : MonoBehaviour
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             int set = Random.Range(1, 6);
-            ihen(set);
+            SpawnAnomaly(set);
         }
-        else if (paramete.x <= -35)
+        else if (playerPosition.x <= -35)
         {
             transform.position = new Vector3(164, 0.3f, 0);
         }
-        else if (paramete.x >= 152 && paramete.x <= 156)
+        else if (playerPosition.x >= 152 && playerPosition.x <= 156)
         {
             // Goal band; standing between x 152 and 156 opens the clear screen.
             SceneManager.LoadScene("ClearScene");

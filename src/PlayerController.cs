@@ -119,10 +119,9 @@ public class PlayerController : MonoBehaviour
                     moveSpeed = 15.0f;
                     // Scale x of 6 or -6 faces the sprite right or left without changing its size.
                     transform.localScale = new Vector2(LR, 6.0f);
-                    Vector3 o = new Vector3(X, 0, 0);
                     // Distance comes from the Horizontal axis, not the key, so it ramps with axis
                     // smoothing.
-                    transform.position += o * moveSpeed * Time.deltaTime;
+                    transform.position += new Vector3(X, 0, 0) * moveSpeed * Time.deltaTime;
                 }
             }
             else if (Input.GetKey(KeyCode.LeftArrow) && Input.GetKey(KeyCode.Space))
@@ -133,8 +132,7 @@ public class PlayerController : MonoBehaviour
                 if (LR != 0.0f)
                 {
                     transform.localScale = new Vector2(LR, 6.0f);
-                    Vector3 p = new Vector3(X, 0, 0);
-                    transform.position += p * moveSpeed * Time.deltaTime;
+                    transform.position += new Vector3(X, 0, 0) * moveSpeed * Time.deltaTime;
                 }
             }
             else if (Input.GetKey(KeyCode.RightArrow))
@@ -145,8 +143,7 @@ public class PlayerController : MonoBehaviour
                 if (LR != 0.0f)
                 {
                     transform.localScale = new Vector2(LR,6.0f);
-                    Vector3 p = new Vector3(X, 0 , 0);
-                    transform.position += p * moveSpeed * Time.deltaTime;
+                    transform.position += new Vector3(X, 0, 0) * moveSpeed * Time.deltaTime;
                 }
             }
             else if (Input.GetKey(KeyCode.LeftArrow))
@@ -157,8 +154,7 @@ public class PlayerController : MonoBehaviour
                 if (LR != 0.0f)
                 {
                     transform.localScale = new Vector2( LR, 6.0f);
-                    Vector3 o = new Vector3(X, 0, 0);
-                    transform.position += o * moveSpeed * Time.deltaTime;
+                    transform.position += new Vector3(X, 0, 0) * moveSpeed * Time.deltaTime;
                 }
             }
             else
@@ -184,8 +180,7 @@ public class PlayerController : MonoBehaviour
             }
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
-            int set = Random.Range(1, 6);
-            SpawnAnomaly(set);
+            SpawnAnomaly(Random.Range(1, 6));
         }
         else if (playerPosition.x >= 70 && count < 9 && dice < 2)
         {
@@ -196,8 +191,7 @@ public class PlayerController : MonoBehaviour
             }
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
-            int set = Random.Range(1, 6);
-            SpawnAnomaly(set);
+            SpawnAnomaly(Random.Range(1, 6));
         }
         else if (playerPosition.x >= 70 && count < 9 && dice >= 2)
         {
@@ -210,8 +204,7 @@ public class PlayerController : MonoBehaviour
             count -= count;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
             // Range(1, 5) excludes 5, so a reset never spawns the BG prefab.
-            int set = Random.Range(1, 5);
-            SpawnAnomaly(set);
+            SpawnAnomaly(Random.Range(1, 5));
         }
         else if (playerPosition.x <= -29 && count < 9 && dice >= 2)
         {
@@ -222,8 +215,7 @@ public class PlayerController : MonoBehaviour
             }
             count++;
             exitSign = Instantiate(ExitPrefud[count], new Vector3(3, 4.5f, 0), Quaternion.identity);
-            int set = Random.Range(1, 6);
-            SpawnAnomaly(set);
+            SpawnAnomaly(Random.Range(1, 6));
         }
         else if (playerPosition.x <= -35)
         {

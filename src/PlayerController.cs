@@ -46,7 +46,7 @@ public class PlayerController : MonoBehaviour
     {
         Vector2 playerPosition = player.transform.position;
 
-        // Only one scenery kind is live at a time, so removing the flipped land or the three props
+        // Only one scenery kind is live at a time, so removing the flipped poster or the three props
         // is enough.
         if(poster)
         {
@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
         else if (dice == 2)
         {
             poster = Instantiate(posutarPrefud[random], new Vector3(posterPosition.x, posterPosition.y, 0), Quaternion.identity);
-            // Negating x mirrors the land horizontally; dice 3 below negates y to flip it upside
+            // Negating x mirrors the poster horizontally; dice 3 below negates y to flip it upside
             // down.
             poster.transform.localScale = new Vector2(-posterScale.x, posterScale.y);
 
